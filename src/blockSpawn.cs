@@ -190,7 +190,7 @@ public class blockSpawn : MonoBehaviour {
         }
         gameManager._scriptCamera.ToMoveY(posY);
 
-        if (gameManager._scriptRole._state == E_ROLE_STATE.ERS_LEFT) {
+        if (gameManager._scriptRole._state == E_ROLE_STATUS.ERS_STAND) {
             // Eyes turn toward the incoming side only when no earlier block is still moving.
             if (scriptBlock._lastBlock == null || scriptBlock._lastBlock.GetComponent<block>()._state == E_BLOCK_STATUS.EBS_STOP)
             {

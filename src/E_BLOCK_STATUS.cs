@@ -1,0 +1,5 @@
+public enum E_BLOCK_STATUS
+{
+    EBS_MOVE,
+    EBS_STOP
+}

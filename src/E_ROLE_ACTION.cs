@@ -1,0 +1,7 @@
+public enum E_ROLE_ACTION
+{
+    ERA_STAND,
+    ERA_STAND_SEE_LEFT,
+    ERA_STAND_SEE_RIGHT,
+    ERA_JUMP
+}
