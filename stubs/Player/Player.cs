@@ -160,18 +160,21 @@ public class Player
 
     static void showUI(Transform parent, string indent)
     {
-        foreach (Transform child in parent.children.Where(c => c.gameObject.activeSelf && !c.destroyed && onScreen(c)))
+        foreach (Transform child in parent.children.Where(c => c.gameObject.activeSelf && !c.destroyed))
         {
             GameObject obj = child.gameObject;
             Image image = obj.GetComponent<Image>();
             string look = (image && image.sprite ? " sprite " + image.sprite.name : "") + (image && image.color.a < 1.0f ? " alpha " + f(image.color.a) : "");
+            string shown = null;
             if (obj.GetComponent<Text>())
-                Console.WriteLine(indent + "text " + obj.name + ": \"" + obj.GetComponent<Text>().text + "\"");
+                shown = "text " + obj.name + ": \"" + obj.GetComponent<Text>().text + "\"";
             else if (obj.GetComponent<Button>())
-                Console.WriteLine(indent + "button " + obj.name + (obj.GetComponent<Button>().enabled ? "" : " (disabled)") + look);
+                shown = "button " + obj.name + (obj.GetComponent<Button>().enabled ? "" : " (disabled)") + look;
             else if (image)
-                Console.WriteLine(indent + "image " + obj.name + look);
-            showUI(child, obj.GetComponent<Text>() || image ? indent + "  " : indent);
+                shown = "image " + obj.name + look;
+            if (shown != null && onScreen(child))
+                Console.WriteLine(indent + shown);
+            showUI(child, shown != null ? indent + "  " : indent);
         }
     }
 }

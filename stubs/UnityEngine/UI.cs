@@ -50,6 +50,22 @@ namespace UnityEngine.UI
     {
         public RectTransform content;
     }
+
+    // Lays its children out in rows of constraintCount cells, centred, from the top down.
+    public class GridLayoutGroup : MonoBehaviour
+    {
+        public Vector2 cellSize = new Vector2(100.0f, 100.0f);
+        public int constraintCount = 1;
+
+        void Update()
+        {
+            for (int n = 0; n < transform.childCount; n++)
+            {
+                float x = (n % constraintCount - (constraintCount - 1) / 2.0f) * cellSize.x;
+                transform.GetChild(n).localPosition = new Vector3(x, -(n / constraintCount) * cellSize.y, 0.0f);
+            }
+        }
+    }
 }
 
 // dlgMission names this namespace; the game loads no other scene.
