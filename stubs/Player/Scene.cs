@@ -218,6 +218,7 @@ static class Scene
         ScrollRect added = target.AddComponent<ScrollRect>();
         added.content = (RectTransform)new GameObject("content", typeof(RectTransform)).transform;
         added.content.SetParent(added.transform);
+        added.content.localPosition = Vector3.zero;
         GridLayoutGroup grid = added.content.gameObject.AddComponent<GridLayoutGroup>();
         grid.cellSize = new Vector2(200.0f, 200.0f);
         grid.constraintCount = 3;
