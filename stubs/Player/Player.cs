@@ -136,7 +136,7 @@ public class Player
 
         role player = gameManager._scriptRole;
         Console.WriteLine("role (" + f(player.transform.position.x) + ", " + f(player.transform.position.y) + ") " + player._state
-            + " sprite " + sprite(player.GetComponent<SpriteRenderer>().sprite) + ", eyes x " + f(player._objEyes.transform.localPosition.x));
+            + " sprite " + sprite(player.GetComponent<SpriteRenderer>().sprite) + ", eyes " + sprite(player._objEyes.GetComponent<SpriteRenderer>().sprite) + " at x " + f(player._objEyes.transform.localPosition.x));
         foreach (Transform child in gameManager._scriptSpawn.transform.children.Where(c => !c.destroyed))
         {
             Vector3 p = child.position;
