@@ -23,6 +23,7 @@ namespace UnityEngine
         {
         }
 
+        // Of the component types, only RectTransform is taken: it replaces the Transform.
         public GameObject(string name, params System.Type[] components) : this(System.Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform(), name)
         {
             Engine.addRoot(this);
