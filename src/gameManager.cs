@@ -162,6 +162,7 @@ public class gameManager
 		_nIDRole = nID;
 
 		_scriptRole.setRoleID( nID );
+		_scriptRole.stand( );
 		_canvas_DlgChooseRole.GetComponent< dlgChooseRole >( ).setFocus( nID );
 
 		INFO_ROLE	infoRole = _infoRoleLst.getInfoRoleByID( nID );

@@ -24,8 +24,10 @@ public class RoleTests
 
         game.run("click btnRole 2");
         Assert.Equal("role/rabbit/eyes", eyes());
+        string chosen = game.run("show");
         Assert.Contains("button btnRole sprite UI/ChooseRole/role_cell\n    image imgRole sprite role/monkey/icon\n  button btnRole sprite UI/ChooseRole/focus\n",
-            game.run("show"));
+            chosen);
+        Assert.Contains("sprite role/rabbit/stand, eyes role/rabbit/eyes", chosen);
         Assert.Contains("background scene/scene2/background", game.run("wait 0.1", "show"));
         Assert.Equal("2", game.saved("role"));
 
