@@ -45,6 +45,9 @@ public class achievementManager : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
+		// 先恢复存档：连续登录要在存档值上计算
+		initSave();
+
 		// Every stored value is disabled, then only types with an enabled condition are
 		// re-enabled. setValue ignores a disabled type.
 		foreach (KeyValuePair<ACHIEVEMENT_TYPE, INFO_ACHIEVEMENT_UNLOCK_CONDITION> pair in _dicAchievement)
@@ -187,9 +190,8 @@ public class achievementManager : MonoBehaviour
 
 	public void readSave(INFO_ACHIEVEMENT infoSave)
 	{
+		// Start 里恢复，在所有解锁条件注册之后
 		_infoSave = infoSave;
-		// A delay of 0 runs initSave on a later frame, so _infoSave must not be null by then.
-		Invoke("initSave", 0f);		// 下个update做
 	}
 
 	public void initSave()
