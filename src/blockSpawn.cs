@@ -77,11 +77,21 @@ public class blockSpawn : MonoBehaviour {
     }
 
     public void stopSpawn() {
+        // 还在排队、没有创建的方块和飞行物，继续时重新读取
+        if (IsInvoking("createBlockEx"))
+        {
+            _index--;
+        }
+        if (IsInvoking("createFlyerEx"))
+        {
+            _indexFlyer--;
+        }
         CancelInvoke();
     }
 
     public void continueSpawn() {
         spawnBlock();
+        spawnFlyer();
     }
 
     /// <summary>

@@ -78,6 +78,20 @@ public class MissionTests
         Assert.Equal("3", game.saved("stagePass1"));
     }
 
+    // Spawning stopped while the first block and the flyer wait to appear picks both up again.
+    [Fact]
+    public void StoppedSpawnContinuesWithTheQueuedBlockAndFlyer()
+    {
+        using Session game = new Session("stagePass1=1");
+        game.run("click btnMission", "wait 0.5", "click btnSelected 2", "wait 0.5");
+        gameManager._scriptSpawn.stopSpawn();
+        game.run("wait 2");
+        gameManager._scriptSpawn.continueSpawn();
+        string shown = game.run("wait 1.6", "show");
+        Assert.Contains("block 1 (", shown);
+        Assert.Contains("flyer (", shown);
+    }
+
     [Fact]
     public void TapBesideTheBackButtonDoesNotJumpAndBackReturnsAtOnce()
     {

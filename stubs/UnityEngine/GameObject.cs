@@ -119,6 +119,11 @@ namespace UnityEngine
             Engine.cancelInvoke(this);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.isInvoking(this, methodName);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
