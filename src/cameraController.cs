@@ -10,6 +10,7 @@ public class cameraController : MonoBehaviour {
     private float _targetSize;
     private float _targetPosY;
     private float velocity;
+    private float velocityPosY;
 
     // Use this for initialization
     void Start () {
@@ -23,8 +24,7 @@ public class cameraController : MonoBehaviour {
             bool bSizeFinish = false;
             if (Mathf.Abs(Camera.main.orthographicSize - _targetSize) > 0.001f)
             {
-                // Size and Y share one SmoothDamp velocity, so when both are moving at once they
-                // affect each other's easing.
+                // Size and Y each keep their own SmoothDamp velocity.
                 Camera.main.orthographicSize = Mathf.SmoothDamp(Camera.main.orthographicSize, _targetSize, ref velocity, 30 * Time.deltaTime);
             }
             else {
@@ -35,7 +35,7 @@ public class cameraController : MonoBehaviour {
             bool bPosFinish = false;
             if (Mathf.Abs(Camera.main.transform.position.y - _targetPosY) > 0.001f)
             {
-                float posY = Mathf.SmoothDamp(Camera.main.transform.position.y, _targetPosY, ref velocity, 30 * Time.deltaTime);
+                float posY = Mathf.SmoothDamp(Camera.main.transform.position.y, _targetPosY, ref velocityPosY, 30 * Time.deltaTime);
                 Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, posY, Camera.main.transform.position.z);
             }
             else {
