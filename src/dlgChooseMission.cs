@@ -256,9 +256,8 @@ public class dlgChooseMission : MonoBehaviour
         {
             Image img = Instantiate(_preDot, Vector3.zero, Quaternion.identity) as Image;
             img.transform.SetParent(_objPageDot.transform);
-            // Dots sit 75 units apart starting at -25 times (count + 1); with 3 dots they land at
-            // -100, -25 and 50.
-            img.transform.localPosition = new Vector3((float)(i) * nDis - (iCount - i + 1) * nDis / 2, 0.0f, 0.0f);
+            // Dots sit nDis apart, centred on 0; with 3 dots they land at -50, 0 and 50.
+            img.transform.localPosition = new Vector3((float)(i) * nDis - (iCount - 1) * nDis / 2, 0.0f, 0.0f);
 
             _listImgDot.Add(img);
         }
